@@ -1,0 +1,52 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+using MetaTrader.Windows;
+
+namespace MetaTrader
+{
+    public class Global
+    {
+        static public readonly ClasterMonoCollection Compare    = new ClasterMonoCollection();
+        static public readonly ContextCollection     Context    = new ContextCollection();
+        static public readonly ClasterCollection     Claster    = new ClasterCollection();
+        static public Thread Thread = null;
+        static public FormMain Window = null;
+
+        /// <summary>
+        /// Keeps the UI thread in step with the session count: started on the first session, closed
+        /// when none remain.
+        /// </summary>
+        static public void WindowControl()
+        {
+            if (Context.Count == 0)
+            {
+                if (Thread != null)
+                {
+                    // Close must run on the form's own thread, hence Invoke; Window can still be
+                    // null if the thread has just started.
+                    Window.Invoke((EventHandler)delegate(Object s, EventArgs e) { Window.Close(); });
+                    Thread = null;
+                }
+            }
+            else if (Thread == null)
+            {
+                Thread = new Thread(new ThreadStart(WindowStart));
+                Thread.Start();
+            }
+        }
+        static public void WindowStart()
+        {
+            if (Window == null)
+            {
+                Window = new FormMain();
+
+                // Blocks until the form closes; the statics are reset afterwards so a later
+                // session can start a new window.
+                Application.Run(Window);
+                Thread = null;
+                Window = null;
+            }
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using BRADATO.Collections;
+
+namespace MetaTrader
+{
+	public class Session : TemplatedItem<SessionCollection, Session>
+	{
+		public readonly Context Context;
+
+		internal Session(Context iContext)
+		{
+			Context = iContext;
+		}
+
+		public override void OnAdded(SessionCollection iList)
+		{
+			// This runs after List is assigned, so List.Claster can be read here.
+			Context.Claster = this.List.Claster;
+		}
+
+		/// <summary>
+		/// Base handlers are not called, so session lists raise no Added or Removed events.
+		/// </summary>
+		public override void OnRemoved(SessionCollection iList)
+		{
+			Context.Claster = null;
+		}
+	}
+}
