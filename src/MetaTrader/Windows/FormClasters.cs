@@ -226,6 +226,9 @@ namespace MetaTrader.Windows
         {
             if (disposing)
             {
+                Global.Claster.Added -= new ClasterCollection.Handler(this.Claster_Added);
+                Global.Claster.Removed -= new ClasterCollection.Handler(this.Claster_Removed);
+
                 // Each row is removed so its collection handlers are detached before the list is
                 // disposed.
                 ListViewItem[] Items = new ListViewItem[this.SymbolList.Items.Count];
