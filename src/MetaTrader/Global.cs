@@ -23,8 +23,9 @@ namespace MetaTrader
             {
                 if (Thread != null)
                 {
-                    // Close must run on the form's own thread, hence Invoke; Window can still be
-                    // null if the thread has just started.
+                    // Close must run on the form's own thread, hence Invoke; a thread that has just
+                    // started is waited for until its window exists.
+                    while (Window == null || !Window.IsHandleCreated) Thread.Sleep(10);
                     Window.Invoke((EventHandler)delegate(Object s, EventArgs e) { Window.Close(); });
                     Thread = null;
                 }
