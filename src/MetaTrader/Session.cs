@@ -15,14 +15,15 @@ namespace MetaTrader
 		{
 			// This runs after List is assigned, so List.Claster can be read here.
 			Context.Claster = this.List.Claster;
+
+			base.OnAdded(iList);
 		}
 
-		/// <summary>
-		/// Base handlers are not called, so session lists raise no Added or Removed events.
-		/// </summary>
 		public override void OnRemoved(SessionCollection iList)
 		{
 			Context.Claster = null;
+
+			base.OnRemoved(iList);
 		}
 	}
 }

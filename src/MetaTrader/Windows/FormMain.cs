@@ -48,6 +48,7 @@ namespace MetaTrader.Windows
                 ToolStripItem menu;
 
                 menu = MenuClaster.DropDownItems.Add(claster.Symbol, MainImages.Images[0]);
+                menu.Name = claster.Symbol;
                 menu.Click += new EventHandler(menu_Click);
             }
 
@@ -73,8 +74,6 @@ namespace MetaTrader.Windows
 
         private void ClasterRemoved(ClasterCollection iList, Claster iItem)
         {
-            // Removal looks up the key, but ClasterAdded sets only the text, so this matches only
-            // if the item's Name equals the symbol.
             MenuClaster.DropDownItems.RemoveByKey(iItem.Symbol);
             StatusSymbolCount.Text = "Symbols: " + Global.Claster.Count.ToString();
         }
@@ -83,6 +82,7 @@ namespace MetaTrader.Windows
             ToolStripItem menu;
 
             menu = MenuClaster.DropDownItems.Add(iItem.Symbol, MainImages.Images[0]);
+            menu.Name = iItem.Symbol;
             menu.Click += new EventHandler(menu_Click);
 
             StatusSymbolCount.Text = "Symbols: " + Global.Claster.Count.ToString();
