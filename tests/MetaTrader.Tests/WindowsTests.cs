@@ -138,9 +138,10 @@ namespace MetaTrader.Tests
                 return w.MdiChildren.Cast<FormDiagram>().Single();
             });
 
+            IAsyncResult shown = null;
             Func<FormClasterProperties> open = () =>
             {
-                chart.BeginInvoke(new MethodInvoker(() => chart.ContextMenuStrip.Items[0].PerformClick()));
+                shown = chart.BeginInvoke(new MethodInvoker(() => chart.ContextMenuStrip.Items[0].PerformClick()));
                 FormClasterProperties dialog = null;
                 Wait(() => (dialog = Application.OpenForms.OfType<FormClasterProperties>().FirstOrDefault()) != null && dialog.Visible);
                 return dialog;
@@ -160,10 +161,12 @@ namespace MetaTrader.Tests
             edit(properties, 3, 4, "ButtonApply");
             Assert.Equal("3x4 open", state());
             edit(properties, 1, 1, "ButtonCancel");
-            Wait(() => state() == "3x4 closed");
+            chart.EndInvoke(shown);
+            Assert.Equal("3x4 closed", state());
 
             edit(open(), 7, 8, "ButtonAccept");
-            Wait(() => state() == "7x8 closed");
+            chart.EndInvoke(shown);
+            Assert.Equal("7x8 closed", state());
         }
 
         [Fact]
