@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using MetaTrader.Windows;
@@ -33,12 +34,14 @@ namespace MetaTrader.Tests
         }
 
         /// <summary>
-        /// Waits for the main window of the UI thread, then runs the call on that thread.
+        /// Waits for the main window of the UI thread to have loaded (its status bar counts the
+        /// symbols), then runs the call on that thread.
         /// </summary>
         protected static T OnUi<T>(Func<FormMain, T> iCall)
         {
-            Wait(() => Global.Window != null && Global.Window.IsHandleCreated);
-            FormMain window = Global.Window;
+            FormMain window = null;
+            Wait(() => (window = Global.Window) != null && window.IsHandleCreated
+                && (String)window.Invoke(new Func<String>(() => window.Controls.OfType<StatusStrip>().Single().Items[0].Text)) != "Symbols: 0");
             return (T)window.Invoke(new Func<T>(() => iCall(window)));
         }
 
