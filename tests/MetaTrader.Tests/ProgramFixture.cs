@@ -41,8 +41,16 @@ namespace MetaTrader.Tests
         {
             FormMain window = null;
             Wait(() => (window = Global.Window) != null && window.IsHandleCreated
-                && (String)window.Invoke(new Func<String>(() => window.Controls.OfType<StatusStrip>().Single().Items[0].Text)) != "Symbols: 0");
+                && (String)window.Invoke(new Func<String>(() => Status(window))) != "Symbols: 0");
             return (T)window.Invoke(new Func<T>(() => iCall(window)));
+        }
+
+        /// <summary>
+        /// The main window's status bar text; read it on the UI thread.
+        /// </summary>
+        protected static String Status(FormMain iWindow)
+        {
+            return iWindow.Controls.OfType<StatusStrip>().Single().Items[0].Text;
         }
 
         /// <summary>

@@ -24,7 +24,7 @@ namespace MetaTrader.Tests
         private static String MenuAndStatus()
         {
             return OnUi(w => String.Join(" ", Menu(w, 2).DropDownItems.Cast<ToolStripItem>().Select(i => i.Name + "=" + i.Text))
-                + " | " + w.Controls.OfType<StatusStrip>().Single().Items[0].Text);
+                + " | " + Status(w));
         }
 
         /// <summary>
