@@ -40,13 +40,14 @@ namespace MetaTrader
         {
             if (Window == null)
             {
-                Window = new FormMain();
+                FormMain window = Window = new FormMain();
 
-                // Blocks until the form closes; the statics are reset afterwards so a later
-                // session can start a new window.
+                // Blocks until the form closes; afterwards the statics are reset so a later session
+                // can start a new window, but only where they are still this thread's own, as a
+                // session opened meanwhile may already have started the next thread and window.
                 Application.Run(Window);
-                Thread = null;
-                Window = null;
+                Interlocked.CompareExchange(ref Thread, null, Thread.CurrentThread);
+                Interlocked.CompareExchange(ref Window, null, window);
             }
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using MetaTrader.Windows;
 using Xunit;
 
@@ -66,6 +67,32 @@ namespace MetaTrader.Tests
             Assert.Equal(0, Global.Claster["EURUSD"].Session.Count);
             Assert.Null(Global.Window);
             Assert.True(window.IsDisposed);
+        }
+
+        [Fact]
+        public void ReopeningTheLastChartAtOnceLeavesTheNewWindowInGlobal()
+        {
+            Export.Init(Chart1, "EURUSD", 5, 20, 0.00001);
+            for (int i = 0; i < 5; i++)
+            {
+                FormMain window = OnUi(w => w);
+                Thread ui = Global.Thread;
+                Export.Deinit(Chart1);
+                Export.Init(Chart1, "EURUSD", 5, 20, 0.00001);
+
+                // Once the old thread has ended, the new thread and its window are still Global's.
+                Assert.True(ui.Join(10000));
+                Assert.True(window.IsDisposed);
+                Assert.NotSame(ui, Global.Thread);
+                Assert.True(Global.Thread.IsAlive);
+                Assert.NotSame(window, OnUi(w => w));
+            }
+
+            FormMain last = OnUi(w => w);
+            Thread final = Global.Thread;
+            Export.Deinit(Chart1);
+            Assert.True(final.Join(10000));
+            Assert.True(last.IsDisposed);
         }
 
         [Fact]
