@@ -15,9 +15,6 @@ namespace MetaTrader.Tests
     {
         public void Dispose()
         {
-            // Mono leaves the tool windows of an ended UI thread undisposed and still subscribed.
-            if (Global.Window != null)
-                OnUi(w => { foreach (Form form in w.OwnedForms) form.Close(); return 0; });
             Thread ui = Global.Thread;
             foreach (Context context in Global.Context.Array)
                 Global.Context.Remove(context.Handle);

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using MetaTrader.Windows;
 using Xunit;
@@ -83,6 +84,22 @@ namespace MetaTrader.Tests
             form.Invoke(new MethodInvoker(form.Close));
             Assert.NotNull(Global.Claster.Remove("USDJPY"));
             Assert.True(form.IsDisposed);
+        }
+
+        [Fact]
+        public void TheLastDeinitClosesTheClastersWindow()
+        {
+            Export.Init(Chart1, "EURUSD", 5, 20, 0.00001);
+            FormClasters form = OpenTool<FormClasters>(0);
+            Thread ui = Global.Thread;
+
+            Export.Deinit(Chart1);
+            Assert.True(ui.Join(10000));
+            Assert.True(form.IsDisposed);
+
+            // No handler of the closed window is left to wait on its ended thread.
+            Assert.True(Export.Init(Chart1, "EURUSD", 5, 20, 0.00001));
+            Assert.True(Export.Tick(Chart1, 1.1, 1765700010));
         }
 
         [Fact]

@@ -111,6 +111,8 @@ namespace MetaTrader.Windows
             // Hide the tray icon explicitly, otherwise it can linger in the notification area
             // after exit.
             MainIcon.Visible = false;
+            // Close the tool windows this form owns, as Mono does not dispose them with it.
+            foreach (Form form in OwnedForms) form.Close();
             Global.Claster.Added -= new ClasterCollection.Handler(Claster_Added);
             Global.Claster.Removed -= new ClasterCollection.Handler(Claster_Removed);
             // Clearing Window lets WindowStart create a fresh form next time.
