@@ -24,8 +24,9 @@ namespace MetaTrader
                 if (Thread != null)
                 {
                     // Close must run on the form's own thread, hence Invoke; a thread that has just
-                    // started is waited for until its window exists.
-                    while (Window == null || !Window.IsHandleCreated) Thread.Sleep(10);
+                    // started is waited for until its window takes calls on that thread (Mono runs
+                    // Invoke on the caller while the window is still being created).
+                    while (Window == null || !Window.InvokeRequired) Thread.Sleep(10);
                     Window.Invoke((EventHandler)delegate(Object s, EventArgs e) { Window.Close(); });
                     Thread = null;
                 }
