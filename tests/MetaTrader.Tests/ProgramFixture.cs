@@ -37,7 +37,7 @@ namespace MetaTrader.Tests
         protected static T OnUi<T>(Func<FormMain, T> iCall)
         {
             FormMain window = null;
-            Wait(() => (window = Global.Window) != null && window.IsHandleCreated
+            Wait(() => (window = Global.Window) != null && window.InvokeRequired
                 && (String)window.Invoke(new Func<String>(() => Status(window))) != "Symbols: 0");
             return (T)window.Invoke(new Func<T>(() => iCall(window)));
         }
@@ -60,7 +60,7 @@ namespace MetaTrader.Tests
             Thread t = new Thread(() =>
             {
                 WindowException dialog = null;
-                Wait(() => (dialog = Find()) != null && dialog.IsHandleCreated);
+                Wait(() => (dialog = Find()) != null && dialog.InvokeRequired);
                 if (iBefore != null) iBefore();
                 dialog.Invoke(new MethodInvoker(() =>
                 {
