@@ -131,17 +131,29 @@ namespace MetaTrader.Tests
             Export.Space(Chart1);
             Export.Tick(Chart1, 1.1, 1765700100);
 
-            Color[] pixels = (Color[])chart.Invoke(new Func<Color[]>(() =>
+            int width = chart.ClientSize.Width;
+            Func<Color[]> draw = () => (Color[])chart.Invoke(new Func<Color[]>(() =>
             {
-                using (Bitmap bitmap = new Bitmap(chart.ClientSize.Width, chart.ClientSize.Height))
+                using (Bitmap bitmap = new Bitmap(width, chart.ClientSize.Height))
                 {
                     chart.DrawToBitmap(bitmap, new Rectangle(Point.Empty, bitmap.Size));
                     return Enumerable.Range(0, bitmap.Width * bitmap.Height).Select(p => bitmap.GetPixel(p % bitmap.Width, p / bitmap.Width)).ToArray();
                 }
             }));
+            Color[] pixels = draw();
             Assert.Contains(pixels, p => p.ToArgb() == Color.Gray.ToArgb());
             Assert.Contains(pixels, p => p.ToArgb() == Color.Lime.ToArgb());
             Assert.Contains(pixels, p => p.ToArgb() == Color.Red.ToArgb());
+
+            // The newest tick sits on the gray line of the gap before it. A drop past the bottom
+            // edge, then a rise past the top, keeps the newest point in that column on screen.
+            int x = Enumerable.Range(0, pixels.Length).Where(i => pixels[i].ToArgb() == Color.Gray.ToArgb()).Max(i => i % width);
+            foreach (Tuple<Double, Color> tick in new[] { Tuple.Create(1.0996, Color.Red), Tuple.Create(1.1002, Color.Lime) })
+            {
+                Export.Tick(Chart1, tick.Item1, 1765700200);
+                pixels = draw();
+                Assert.Contains(pixels.Where((p, i) => i % width == x), p => p.ToArgb() == tick.Item2.ToArgb());
+            }
         }
 
         [Fact]

@@ -380,7 +380,8 @@ namespace MetaTrader.Windows
       {
         // The line moves by the price change and FloatPrice follows the price, so older points
         // keep their places. For example, FloatLine 200, FloatPrice 1000 and f 990 give d 10,
-        // FloatLine 210 and FloatPrice 990. The line is held within 0 to NowHeight.
+        // FloatLine 210 and FloatPrice 990. The line is held within 0 to NowHeight; there the
+        // price still follows in full, so the newest point stays on the line and older ones scroll.
         double
         d = FloatPrice - f;
 
@@ -388,8 +389,6 @@ namespace MetaTrader.Windows
 
         if (FloatLine > NowHeight)
         {
-          d = FloatLine - NowHeight;
-
           FloatLine = NowHeight;
           FloatPrice -= d;
         }
@@ -406,8 +405,6 @@ namespace MetaTrader.Windows
 
         if (FloatLine < 0)
         {
-          d = 0 - FloatLine;
-
           FloatLine = 0;
           FloatPrice += d;
         }
