@@ -64,9 +64,15 @@ namespace MetaTrader.Tests
         {
             Export.Init(Chart1, "EURUSD", 5, 20, 0.00001);
             Export.Init(Chart3, "XAUXAG", 2, 50, 0.01);
+            ClasterTickCollection ticks = Global.Claster["XAUXAG"].Ticks;
+            for (int i = 0; i < ticks.MaxCount; i++) Export.Tick(Chart3, 1.5, 1765700000 + i);
             FormClasters form = OpenTool<FormClasters>(0);
             Assert.Equal("EUR|USD|1||", Row(form, "EURUSD"));
-            Assert.Equal("||1||", Row(form, "XAUXAG"));
+            Assert.Equal("||1|" + ticks.MaxCount + "|1.5", Row(form, "XAUXAG"));
+
+            // A full buffer drops its oldest tick, and the row goes on showing the newest.
+            ticks.AddValue(DateTime.UtcNow, 1.6, DateTime.UtcNow);
+            Assert.Equal("||1|" + ticks.MaxCount + "|1.6", Row(form, "XAUXAG"));
 
             Export.Init(Chart2, "EURUSD", 5, 20, 0.00001);
             Assert.Equal("EUR|USD|2||", Row(form, "EURUSD"));

@@ -96,7 +96,8 @@ namespace MetaTrader.Windows
 				
 				try
 				{
-					this.ListView.Parent.Invoke(new ClasterTickCollection.Handler ( Ticks ), new object [] { iList, iItem } );
+					// The removed tick is already out of the list; the row goes on showing the newest.
+					this.ListView.Parent.Invoke(new ClasterTickCollection.Handler ( Ticks ), new object [] { iList, iList.Final } );
 				}
 				catch (ObjectDisposedException)
 				{
