@@ -37,13 +37,13 @@ namespace MetaTrader
         }
         public ClasterTick AddSpace(DateTime iUtc)
         {
-            while (Count >= MaxCount)
-                Remove(First);
-
             // Consecutive gaps collapse into one space marker; the existing marker is returned
-            // instead of a new one.
+            // instead of a new one, and no tick is dropped for it.
             if (Final is ClasterTickSpace)
 				return Final;
+
+            while (Count >= MaxCount)
+                Remove(First);
 
             return AddFinal(new ClasterTickSpace(iUtc));
         }
