@@ -54,16 +54,20 @@ namespace BRADATO.Collections
     void
     RaiseAdded(ObjectedNode iItem)
     {
-      if (mAdded != null)
-        mAdded(this, iItem);
+      Handler
+      handler = mAdded;
+      if (handler != null)
+        handler(this, iItem);
     }
 
     internal
     void
     RaiseRemoved(ObjectedNode iItem)
     {
-      if (mRemoved != null)
-        mRemoved(this, iItem);
+      Handler
+      handler = mRemoved;
+      if (handler != null)
+        handler(this, iItem);
     }
 
     protected

@@ -60,7 +60,8 @@ namespace BRADATO.Collections
 		/// <param name="iItem">Элемент списка</param>
 		internal void RaiseAdded(ObjectedItem iItem)
 		{
-			if (mAdded != null) mAdded(this, iItem);
+			Handler handler = mAdded;
+			if (handler != null) handler(this, iItem);
 		}
 
 		/// <summary>
@@ -69,7 +70,8 @@ namespace BRADATO.Collections
 		/// <param name="iItem">Элемент списка</param>
 		internal void RaiseRemoved(ObjectedItem iItem)
 		{
-			if (mRemoved != null) mRemoved(this, iItem);
+			Handler handler = mRemoved;
+			if (handler != null) handler(this, iItem);
 		}
 
 		/// <summary>

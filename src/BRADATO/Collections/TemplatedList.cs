@@ -30,13 +30,15 @@ namespace BRADATO.Collections
         }
         internal void RaiseAdded(ITEM iItem)
         {
-            if (mAdded != null)
-                mAdded((LIST)this, iItem);
+            Handler handler = mAdded;
+            if (handler != null)
+                handler((LIST)this, iItem);
         }
         internal void RaiseRemoved(ITEM iItem)
         {
-            if (mRemoved != null)
-                mRemoved((LIST)this, iItem);
+            Handler handler = mRemoved;
+            if (handler != null)
+                handler((LIST)this, iItem);
         }
 
         /// <summary>

@@ -74,7 +74,8 @@ namespace BRADATO.Collections
 		/// <param name="iItem">Элемент списка</param>
 		internal void RaiseAdded(NODE iItem)
 		{
-			if (mAdded != null) mAdded((NODE) this, iItem);
+			Handler handler = mAdded;
+			if (handler != null) handler((NODE) this, iItem);
 		}
 
 		/// <summary>
@@ -83,7 +84,8 @@ namespace BRADATO.Collections
 		/// <param name="iItem">Элемент списка</param>
 		internal void RaiseRemoved(NODE iItem)
 		{
-			if (mRemoved != null) mRemoved((NODE) this, iItem);
+			Handler handler = mRemoved;
+			if (handler != null) handler((NODE) this, iItem);
 		}
 
 		#endregion
