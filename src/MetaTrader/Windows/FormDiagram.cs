@@ -388,12 +388,9 @@ namespace MetaTrader.Windows
         FloatLine += d;
 
         if (FloatLine > NowHeight)
-        {
           FloatLine = NowHeight;
-          FloatPrice -= d;
-        }
-        else
-          FloatPrice -= d;
+
+        FloatPrice -= d;
       }
       else
       if (FloatPrice < f)
@@ -404,12 +401,9 @@ namespace MetaTrader.Windows
         FloatLine -= d;
 
         if (FloatLine < 0)
-        {
           FloatLine = 0;
-          FloatPrice += d;
-        }
-        else
-          FloatPrice += d;
+
+        FloatPrice += d;
       }
 
       // Middle line draw.
