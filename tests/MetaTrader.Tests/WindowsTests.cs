@@ -210,6 +210,7 @@ namespace MetaTrader.Tests
             Export.Init(Chart1, "EURUSD", 5, 20, 0.00001);
             Export.Init(Chart2, "EURUSD", 5, 20, 0.00001);
             Export.Init(Chart3, "USDJPY", 3, 15, 0.001);
+            Export.Tick(Chart1, 1.1, 1765700000);
             FormClasters form = OpenTool<FormClasters>(0);
             Claster claster = Global.Claster["EURUSD"];
 

@@ -122,12 +122,13 @@ namespace MetaTrader.Windows
 			
 			/// <summary>
 			/// "###.###" leaves a zero count blank and prints 1234 as "1234". A tick with no price
-			/// clears bid, ask and server stamp but still shows its called stamp.
+			/// clears bid, ask and server stamp but still shows its called stamp. A tick that has left
+			/// its list, as the newest does while the list is cleared, has no claster to price its ask.
 			/// </summary>
 			private void Ticks(ClasterTickCollection iList, ClasterTick iItem)
 			{
 				this.SubItems[4].Text = iList.Count.ToString("###.###");
-			    if (iItem is ClasterTickValue)
+			    if (iItem is ClasterTickValue && iItem.List != null)
 				{
 				    this.SubItems[5].Text = iItem.Bid.ToString();
 				    this.SubItems[6].Text = iItem.Ask.ToString();
