@@ -57,7 +57,7 @@ namespace MetaTrader
 			// latest values instead of creating a duplicate.
 			Claster lClaster = this[iSymbol];
 
-			if (lClaster == null) lClaster = (Claster) AddFinal(new Claster(iSymbol, iDigits, iSpread, iPoint));
+			if (lClaster == null) lClaster = AddFinal(new Claster(iSymbol, iDigits, iSpread, iPoint));
 			else
 			{
 				lClaster.Digits = iDigits;

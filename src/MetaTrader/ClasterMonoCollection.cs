@@ -40,7 +40,7 @@ namespace MetaTrader
 			if (iName == null) throw new ArgumentNullException();
 
 			ClasterMono lCompare = this[iName];
-			return lCompare == null ? (ClasterMono) AddFinal(new ClasterMono(iName)) : lCompare;
+			return lCompare == null ? AddFinal(new ClasterMono(iName)) : lCompare;
 		}
 
 		public ClasterMono Remove(String iName)

@@ -43,7 +43,7 @@ namespace MetaTrader
 				Context lContext = this[iHandle];
 				// Appending is idempotent. A handle that is already known returns its existing
 				// Context.
-				return lContext == null ? (Context) AddFinal(new Context(iHandle)) : lContext;
+				return lContext == null ? AddFinal(new Context(iHandle)) : lContext;
 			}
 		}
 

@@ -45,7 +45,7 @@ namespace MetaTrader
 			Session lSession = this[iContext];
 
 			if (lSession != null) return lSession;
-			return (Session) AddFinal(new Session(iContext));
+			return AddFinal(new Session(iContext));
 		}
 
 		public Session Remove(Context iContext)

@@ -137,7 +137,7 @@ namespace BRADATO.Collections
 			{
 				// Setting the same item again throws, so callers assign First only when it
 				// actually changes.
-				if (value == null || (Object) value == mFirst) throw new ArgumentNullException();
+				if (value == null || value == mFirst) throw new ArgumentNullException();
 
 				mFirst = value;
 			}
@@ -155,7 +155,7 @@ namespace BRADATO.Collections
 
 			private set
 			{
-				if (value == null || (Object) value == mFinal) throw new ArgumentNullException();
+				if (value == null || value == mFinal) throw new ArgumentNullException();
 
 				mFinal = value;
 			}
