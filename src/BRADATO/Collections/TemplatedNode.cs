@@ -182,7 +182,7 @@ namespace BRADATO.Collections
 		protected NODE AddFinal(NODE iItem)
 		{
 			if (iItem == null) throw new ArgumentNullException();
-			if (!iItem.IsValidate()) throw new ArgumentException();
+			if (!iItem.IsInvalid()) throw new ArgumentException();
 
 			lock (this)
 			{
@@ -207,7 +207,7 @@ namespace BRADATO.Collections
 		protected NODE AddFirst(NODE iItem)
 		{
 			if (iItem == null) throw new ArgumentNullException();
-			if (!iItem.IsValidate()) throw new ArgumentException();
+			if (!iItem.IsInvalid()) throw new ArgumentException();
 
 			lock (this)
 			{
@@ -232,7 +232,7 @@ namespace BRADATO.Collections
 		protected NODE AddAfter(NODE iTodo, NODE iItem)
 		{
 			if (iTodo == null || iItem == null) throw new ArgumentNullException();
-			if (iTodo.IsValidate() || !iItem.IsValidate()) throw new ArgumentException();
+			if (iTodo.IsInvalid() || !iItem.IsInvalid()) throw new ArgumentException();
 
 			lock (this)
 			{
@@ -259,7 +259,7 @@ namespace BRADATO.Collections
 		protected NODE AddBefore(NODE iTodo, NODE iItem)
 		{
 			if (iTodo == null || iItem == null) throw new ArgumentNullException();
-			if (iTodo.IsValidate() || !iItem.IsValidate()) throw new ArgumentException();
+			if (iTodo.IsInvalid() || !iItem.IsInvalid()) throw new ArgumentException();
 
 			lock (this)
 			{
@@ -380,7 +380,7 @@ namespace BRADATO.Collections
 		/// <summary>
 		/// True when the node is unlinked. This is the precondition for adding a node.
 		/// </summary>
-		private Boolean IsValidate()
+		private Boolean IsInvalid()
 		{
 			return mList == null && mPrev == null && mNext == null;
 		}
