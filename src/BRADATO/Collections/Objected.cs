@@ -184,7 +184,6 @@ namespace BRADATO.Collections
       // The item must be detached, with no list and no neighbours; a linked node throws.
       if (!iItem.IsInvalid())
         throw new ArgumentException();
-      ObjectedNode e;
 
       lock (this)
       {
@@ -206,10 +205,9 @@ namespace BRADATO.Collections
 
         // Added handlers run inside the lock, after the links and Count are updated.
         iItem.OnAdded(this);
-        e = iItem;
+        return
+          iItem;
       }
-      return
-        e;
     }
 
     protected
@@ -220,7 +218,6 @@ namespace BRADATO.Collections
         throw new ArgumentNullException();
       if (!iItem.IsInvalid())
         throw new ArgumentException();
-      ObjectedNode e;
 
       lock (this)
       {
@@ -240,10 +237,9 @@ namespace BRADATO.Collections
         Count ++;
 
         iItem.OnAdded(this);
-        e = iItem;
+        return
+          iItem;
       }
-      return
-        e;
     }
 
     protected
@@ -258,7 +254,6 @@ namespace BRADATO.Collections
       if (iTodo.IsInvalid() ||
           !iItem.IsInvalid())
         throw new ArgumentException();
-      ObjectedNode e;
 
       lock (this)
       {
@@ -280,10 +275,9 @@ namespace BRADATO.Collections
         Count ++;
 
         iItem.OnAdded(this);
-        e = iItem;
+        return
+          iItem;
       }
-      return
-        e;
     }
 
     protected
@@ -297,7 +291,6 @@ namespace BRADATO.Collections
       if (iTodo.IsInvalid() ||
           !iItem.IsInvalid())
         throw new ArgumentException();
-      ObjectedNode e;
 
       lock (this)
       {
@@ -318,10 +311,9 @@ namespace BRADATO.Collections
         Count ++;
 
         iItem.OnAdded(this);
-        e = iItem;
+        return
+          iItem;
       }
-      return
-        e;
     }
 
     public
@@ -331,7 +323,6 @@ namespace BRADATO.Collections
     {
       if (iItem == null)
         throw new ArgumentNullException();
-      ObjectedNode e;
 
       lock (this)
       {
@@ -366,10 +357,9 @@ namespace BRADATO.Collections
         // again.
         iItem.Invalidate();
         iItem.OnRemoved(this);
-        e = iItem;
+        return
+          iItem;
       }
-      return
-        e;
     }
 
     private
