@@ -115,7 +115,7 @@ namespace MetaTrader.Windows
             this.Name = "FormClasters";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = " MetaTrader Clasters Tool";
-            this.Load += new System.EventHandler(this.WindowClasters_Load);
+            this.Load += new System.EventHandler(this.FormClasters_Load);
             this.ResumeLayout(false);
 
         }

@@ -220,7 +220,7 @@ namespace MetaTrader.Windows
         {
             this.SymbolList.Items.Add(new ListViewClaster(iItem));
         }
-        private void WindowClasters_Load(object sender, EventArgs e)
+        private void FormClasters_Load(object sender, EventArgs e)
         {
         }
 

@@ -42,7 +42,7 @@ namespace MetaTrader.Windows
             this.MainIcon.Icon = ((Icon)(resources.GetObject("MainIcon.Icon")));
             this.MainIcon.Text = "MetaTrader Extension";
             this.MainIcon.Visible = true;
-            this.MainIcon.MouseDoubleClick += new MouseEventHandler(this.StateIcon_MouseDoubleClick);
+            this.MainIcon.MouseDoubleClick += new MouseEventHandler(this.MainIcon_MouseDoubleClick);
             this.MainMenu.Items.AddRange(new ToolStripItem[] { this.MenuFile, this.MenuTool, this.MenuClaster });
             this.MainMenu.Location = new Point(0, 0);
             this.MainMenu.Name = "MainMenu";

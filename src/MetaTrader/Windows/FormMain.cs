@@ -19,7 +19,7 @@ namespace MetaTrader.Windows
             InitializeComponent();
         }
         #region Icon
-        private void StateIcon_MouseDoubleClick(object sender, MouseEventArgs e)
+        private void MainIcon_MouseDoubleClick(object sender, MouseEventArgs e)
         {
             // Double-clicking the tray icon toggles between a maximized visible window and a
             // hidden one.

@@ -46,7 +46,7 @@ namespace MetaTrader.Windows
             this.Name = "FormPairs";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = " MetaTrader Tool Pairs";
-            this.Load += new System.EventHandler(this.WindowCompare_Load);
+            this.Load += new System.EventHandler(this.FormPairs_Load);
             this.ResumeLayout(false);
 
         }

@@ -14,7 +14,7 @@ namespace MetaTrader.Windows
         /// Builds the tree once on load: one top node per mono, with one child per mono it is
         /// paired with. Later changes are not shown.
         /// </summary>
-        private void WindowCompare_Load(object sender, EventArgs e)
+        private void FormPairs_Load(object sender, EventArgs e)
         {
             foreach (ClasterMono Mono in Global.Compare.Array)
             {

@@ -137,7 +137,7 @@ namespace MetaTrader.Windows
             this.Name = "WindowSymbols";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = " MetaTrader Info Symbols";
-            this.Load += new System.EventHandler(this.WindowClasters_Load);
+            this.Load += new System.EventHandler(this.WindowSymbols_Load);
             this.ResumeLayout(false);
         }
 

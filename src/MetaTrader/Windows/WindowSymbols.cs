@@ -10,7 +10,7 @@ namespace MetaTrader.Windows
             InitializeComponent();
         }
 
-        private void WindowClasters_Load(Object sender, EventArgs e)
+        private void WindowSymbols_Load(Object sender, EventArgs e)
         {
             Output();
         }
