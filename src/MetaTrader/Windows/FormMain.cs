@@ -138,11 +138,11 @@ namespace MetaTrader.Windows
         }
         private void menu_Click(object sender, EventArgs e)
         {
-            ToolStripItem claster = sender as ToolStripItem;
+            ToolStripItem menu = sender as ToolStripItem;
 
-            if (claster != null)
+            if (menu != null)
             {
-                Claster claster_find = Global.Claster[claster.Text];
+                Claster claster = Global.Claster[menu.Text];
                 FormDiagram form = null;
 
                 // Reuse an open chart for the same symbol rather than opening a duplicate.
@@ -150,13 +150,13 @@ namespace MetaTrader.Windows
                 {
                     form = child as FormDiagram;
 
-                    if ((form != null) && (form.Claster == claster_find))
+                    if ((form != null) && (form.Claster == claster))
                     {
                         form.Activate();
                         return;
                     }
                 }
-                form = new FormDiagram(claster_find);
+                form = new FormDiagram(claster);
                 form.MdiParent = this;
                 form.Show();
             }
