@@ -41,7 +41,7 @@ namespace MetaTrader.Windows
       Claster.Ticks.Added += new ClasterTickCollection.Handler(Ticks_Added);
     }
 
-    private delegate void ReadrawCallback();
+    private delegate void RedrawCallback();
 
     private void Ticks_Added(ClasterTickCollection iList, ClasterTick iItem)
     {
@@ -318,7 +318,7 @@ namespace MetaTrader.Windows
       {
         // Invoke blocks the calling thread until the redraw ends; once the form is disposed, the
         // redraw is skipped.
-        Invoke(new ReadrawCallback(RedrawContent));
+        Invoke(new RedrawCallback(RedrawContent));
       }
       catch (ObjectDisposedException)
       {
