@@ -24,17 +24,17 @@ namespace MetaTrader
       get
       {
         ClasterPair
-        e = First;
+        lPair = First;
 
-        while (e != null)
+        while (lPair != null)
         {
           ClasterPair
-          l = e;
-          e = e.Next;
+          lCurrent = lPair;
+          lPair = lPair.Next;
 
-          if (l.Mono == iMono)
+          if (lCurrent.Mono == iMono)
             return
-              l;
+              lCurrent;
         }
         return null;
       }
@@ -51,11 +51,11 @@ namespace MetaTrader
         throw new ArgumentException();
 
       ClasterPair
-      e = this[iMono];
+      lPair = this[iMono];
 
       // An existing pair is returned, so a repeated Append adds no duplicate.
-      if (e != null)
-        return e;
+      if (lPair != null)
+        return lPair;
 
       return
         AddFinal(new ClasterPair(iMono));
@@ -69,11 +69,11 @@ namespace MetaTrader
         throw new ArgumentNullException();
 
       ClasterPair
-      e = this[iMono];
+      lPair = this[iMono];
 
-      if (e != null)
-        Remove(e);
-      return e;
+      if (lPair != null)
+        Remove(lPair);
+      return lPair;
     }
   }
 

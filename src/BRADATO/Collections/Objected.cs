@@ -156,19 +156,19 @@ namespace BRADATO.Collections
       lock (this)
       {
         ObjectedNode
-        e = First,
-        l;
+        lItem = First,
+        lPrev;
 
-        while (e != null)
+        while (lItem != null)
         {
-          l = e;
+          lPrev = lItem;
           // Next is read before Invalidate nulls it; otherwise the walk would stop after the first
           // node.
-          e = e.Next;
+          lItem = lItem.Next;
 
-          l.Invalidate();
+          lPrev.Invalidate();
           // Each node is already detached when its Removed handlers run.
-          l.OnRemoved(this);
+          lPrev.OnRemoved(this);
         }
 
         Clearing();
@@ -475,28 +475,28 @@ namespace BRADATO.Collections
       get
       {
         ObjectedNode[]
-        e;
+        lArray;
 
         lock (this)
         {
           // A snapshot sized by Count and filled in list order under the lock; later changes do
           // not reach the returned array.
-          e = new ObjectedNode[Count];
+          lArray = new ObjectedNode[Count];
 
           int
-          i = 0;
+          lIndex = 0;
           ObjectedNode
-          o = First;
+          lItem = First;
 
-          while (o != null)
+          while (lItem != null)
           {
-            e[i] = o;
-            o = o.Next;
-            i ++;
+            lArray[lIndex] = lItem;
+            lItem = lItem.Next;
+            lIndex ++;
           }
         }
         return
-          e;
+          lArray;
       }
     }
   }
