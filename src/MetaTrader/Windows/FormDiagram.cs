@@ -179,20 +179,14 @@ namespace MetaTrader.Windows
                       NowWidth,
                       NowHeight);
 
-        Graphics
-        g = Graphics.FromHwnd(Handle);
-        try
+        using(Graphics
+              g = Graphics.FromHwnd(Handle))
         {
           g.DrawImageUnscaled(WorkBuffer,
                               0,
                               0,
                               NowWidth,
                               NowHeight);
-        }
-        finally
-        {
-          if (g != null)
-            g.Dispose();
         }
         // After a resize the middle line returns to the vertical centre, and the next draw takes a
         // new price anchor.
@@ -220,20 +214,14 @@ namespace MetaTrader.Windows
       OnDrawContent(WorkOutput,
                     NowWidth,
                     NowHeight);
-      Graphics
-      g = Graphics.FromHwnd(Handle);
-      try
+      using(Graphics
+            g = Graphics.FromHwnd(Handle))
       {
         g.DrawImageUnscaled(WorkBuffer,
                             0,
                             0,
                             NowWidth,
                             NowHeight);
-      }
-      finally
-      {
-        if (g != null)
-          g.Dispose();
       }
       base.OnLoad(e);
     }
@@ -253,20 +241,14 @@ namespace MetaTrader.Windows
       OnDrawContent(WorkOutput,
                     NowWidth,
                     NowHeight);
-      Graphics
-      g = Graphics.FromHwnd(Handle);
-      try
+      using(Graphics
+            g = Graphics.FromHwnd(Handle))
       {
         g.DrawImageUnscaled(WorkBuffer,
                             0,
                             0,
                             NowWidth,
                             NowHeight);
-      }
-      finally
-      {
-        if (g != null)
-          g.Dispose();
       }
       base.OnShown(e);
     }
